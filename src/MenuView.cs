@@ -59,9 +59,8 @@ public class MenuView : MonoBehaviour {
 		LevelsScreen.SetActive (screen == ScreenType.Levels);
 
 		if (screen == ScreenType.Levels) {
-			// DetailMaps needs at least five entries; only entry OpendedMap - 1 is shown and the
-			// other four are hidden.
-			for (int i = 1; i <= 5; i++) {
+			// Only entry OpendedMap - 1 of DetailMaps is shown and the others are hidden.
+			for (int i = 1; i <= DetailMaps.Length; i++) {
 				DetailMaps [i - 1].SetActive (OpendedMap == i);
 			}
 		}

@@ -113,6 +113,7 @@ public class StartGamePopup : MonoBehaviour {
 			.setUseEstimatedTime (true)
 			.setOnComplete (() => {
 				WC.startThisGame();
+				MyGA.StartGame (GameController.Instance.PickedLevel);
 			});
 	}
 }
