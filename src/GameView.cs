@@ -161,7 +161,7 @@ public class GameView : MonoBehaviour {
 				float timeToDisplay = (WC.TimeGiven - WC.timeKeeper) > 0 ? WC.TimeGiven - WC.timeKeeper : 0;
 				// Pads to mm:ss. For example, 75.4s shows "01:15" and 9.2s shows "00:09". From
 				// 600s on the leading zero is dropped: 605s shows "10:05".
-				TimeLabel.text = (timeToDisplay >= 600 ? "" : "0") + ((int)(timeToDisplay / 60)).ToString ("n0") + ":" + ((timeToDisplay % 60) < 10 ? "0" : "") + (timeToDisplay % 60).ToString ("n0");
+				TimeLabel.text = (timeToDisplay >= 600 ? "" : "0") + ((int)(timeToDisplay / 60)).ToString ("n0") + ":" + ((timeToDisplay % 60) < 10 ? "0" : "") + ((int)(timeToDisplay % 60)).ToString ("n0");
 			}
 
 			if (WC.isClearShadedGame) {

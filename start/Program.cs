@@ -117,7 +117,9 @@ public static class Program
 	}
 
 	/// <summary>
-	/// Each active object that shows something, indented by depth; clickables are numbered.
+	/// Each active object on the screen that shows something, indented by depth; clickables are
+	/// numbered. The screen spans 1000 units around the origin, so pages and popups that slid
+	/// 1000 units away are off it.
 	/// </summary>
 	public static string Screen ()
 	{
@@ -131,7 +133,8 @@ public static class Program
 
 	static void Print (GameObject go, int depth, StringBuilder text)
 	{
-		if (!go.activeSelf) {
+		Vector3 position = go.transform.position;
+		if (!go.activeSelf || Math.Abs (position.x) >= 500 || Math.Abs (position.y) >= 500) {
 			return;
 		}
 		var parts = new List<string> ();
