@@ -32,6 +32,7 @@ public static class Program
 		PlayerPrefs.UseFile (prefs);
 		Scenes.Register ();
 		Engine.LoadScene (scene);
+		Engine.Step (FrameTime);
 		Console.Write (Screen ());
 		string line;
 		while ((line = Console.ReadLine ()) != null) {
@@ -133,10 +134,11 @@ public static class Program
 
 	static void Print (GameObject go, int depth, StringBuilder text)
 	{
-		Vector3 position = go.transform.position;
-		if (!go.activeSelf || Math.Abs (position.x) >= 500 || Math.Abs (position.y) >= 500) {
+		if (!go.activeSelf) {
 			return;
 		}
+		Vector3 position = go.transform.position;
+		bool onScreen = Math.Abs (position.x) < 500 && Math.Abs (position.y) < 500;
 		var parts = new List<string> ();
 		foreach (Component c in go.GetComponents<Component> ()) {
 			if (c is Text label) {
@@ -152,12 +154,12 @@ public static class Program
 			} else if (c is ScrollRect scroll) {
 				parts.Add ("scroll " + scroll.normalizedPosition);
 			}
-			if (c is Button || c is Toggle) {
+			if ((c is Button || c is Toggle) && onScreen) {
 				clickables.Add ((MonoBehaviour) c);
 				parts.Add ("#" + clickables.Count);
 			}
 		}
-		if (parts.Count > 0) {
+		if (parts.Count > 0 && onScreen) {
 			text.Append (new string (' ', depth * 2)).Append (go.name).Append (": ").AppendLine (string.Join (" ", parts));
 		}
 		for (int i = 0; i < go.transform.childCount; i++) {

@@ -150,8 +150,19 @@ namespace UnityEngine.UI
 		public Vector2 normalizedPosition;
 	}
 
+	/// <summary>
+	/// Lays its children out each frame in rows of constraintCount cells, 100 units apart.
+	/// </summary>
 	public class GridLayoutGroup : MonoBehaviour
 	{
 		public int constraintCount;
+
+		void Update ()
+		{
+			int columns = Math.Max (1, constraintCount);
+			for (int i = 0; i < transform.childCount; i++) {
+				transform.GetChild (i).localPosition = new Vector3 (i % columns * 100, -(i / columns) * 100, 0);
+			}
+		}
 	}
 }
