@@ -62,6 +62,11 @@ public class PlaySceneTests : PlayTest
 		}
 		Assert.Matches ("Clock: \"01:5[5-7]\"", screen);
 		Assert.Equal (2, Regex.Matches (screen, "Tick: \\[tick\\]").Count);
+		Program.Command ("set timeKeeper 109");
+		for (int frame = 0; frame < 40; frame++) {
+			Wait (0.05f);
+			Assert.Matches ("Clock: \"\\d\\d:[0-5]\\d\"\n", Program.Screen ());
+		}
 		foreach (var combo in new[] { (2, ""), (3, "Combo1"), (5, "Combo2"), (7, "Combo3"), (8, "Combo4") }) {
 			Program.Command ("combo " + combo.Item1);
 			Wait (0.1f);

@@ -195,11 +195,7 @@ namespace UnityEngine
 
 		internal void Attach (Transform parent)
 		{
-			if (_parent != null) {
-				_parent.children.Remove (this);
-			} else {
-				Engine.roots.Remove (gameObject);
-			}
+			Detach ();
 			_parent = parent;
 			if (parent != null) {
 				parent.children.Add (this);
