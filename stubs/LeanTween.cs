@@ -8,7 +8,6 @@ using UnityEngine;
 
 public enum LeanTweenType
 {
-	linear,
 	easeInQuad,
 	easeInOutQuad,
 	easeInSine,

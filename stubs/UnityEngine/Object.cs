@@ -38,10 +38,6 @@ namespace UnityEngine
 		internal readonly List<Component> components = new List<Component> ();
 		internal bool active = true, keepOnLoad, isPrefab;
 
-		public GameObject () : this ("New Game Object")
-		{
-		}
-
 		public GameObject (string name)
 		{
 			this.name = name;

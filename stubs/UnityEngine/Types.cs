@@ -107,10 +107,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get; internal set; }
-
-		public static float time {
-			get { return (float) Engine.time; }
-		}
 	}
 
 	public static class Mathf
@@ -149,7 +145,6 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None,
 		Space,
 		Escape
 	}
