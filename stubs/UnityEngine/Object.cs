@@ -294,9 +294,7 @@ namespace UnityEngine
 					}
 				}
 			}
-			if (copy.activeInHierarchy && !Engine.loading) {
-				Engine.ActiveChanged (copy, true);
-			}
+			Engine.ActiveChanged (copy, true);
 			return (T) map [original];
 		}
 
@@ -325,7 +323,7 @@ namespace UnityEngine
 				return mapped;
 			}
 			if (value is Events.UnityEventBase unityEvent) {
-				return unityEvent.CopyWith (target => target is Object o && map.TryGetValue (o, out Object m) ? m : target);
+				return unityEvent.CopyWith (target => Remap (target, map));
 			}
 			if (value is Object[] array) {
 				var copy = (Object[]) array.Clone ();
