@@ -9,7 +9,7 @@ using StbImageSharp;
 
 namespace UnityEngine
 {
-	public class WWW
+	public class WWW : IDisposable
 	{
 		static readonly HttpClient http = new HttpClient ();
 		readonly string url;
@@ -54,6 +54,13 @@ namespace UnityEngine
 				}
 				return _texture;
 			}
+		}
+
+		/// <summary>
+		/// Nothing native is held here: the downloaded bytes are managed and go with the object.
+		/// </summary>
+		public void Dispose ()
+		{
 		}
 	}
 }

@@ -72,6 +72,7 @@ namespace garlavio.crossads
 				// convert is logged once.
 				StartCoroutine (LoadConfigTask (true));
 			}
+			www.Dispose ();
 		}
 
 		static List<IconAd> tempAds = new List<IconAd> ();
@@ -185,6 +186,7 @@ namespace garlavio.crossads
 			} else {
 				StartCoroutine (LoadTexture (ad, true));
 			}
+			www.Dispose ();
 		}
 
 		void OnLoadedAd (IconAd ad)

@@ -40,6 +40,11 @@ namespace garlavio.crossads
 
 		IconAd ad;
 
+		/// <summary>
+		/// The sprite made for the shown icon, destroyed when the next one replaces it.
+		/// </summary>
+		Sprite adSprite;
+
 		void Awake ()
 		{
 			adButton.onClick.AddListener (HandleOnClicked);
@@ -107,7 +112,10 @@ namespace garlavio.crossads
 		{
 			ad = CrossAd.FindAdByRatio (ratio);
 			if (ad != null) {
-				adImage.sprite = Sprite.Create (ad.texture, new Rect (0, 0, ad.texture.width, ad.texture.height), new Vector2 (0.5f, 0.5f));
+				if (adSprite != null) {
+					Destroy (adSprite);
+				}
+				adSprite = adImage.sprite = Sprite.Create (ad.texture, new Rect (0, 0, ad.texture.width, ad.texture.height), new Vector2 (0.5f, 0.5f));
 				if (onLoaded != null) {
 					onLoaded.Invoke (ad);
 				}
