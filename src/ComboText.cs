@@ -21,7 +21,7 @@ public class ComboText : MonoBehaviour {
 	}
 
 	private void onUpdateValue (float value) {
-		Text.color = new Color32((byte) 255, (byte) 255, (byte) 255, (byte) value);
+		Text.color = new Color32(255, 255, 255, (byte) value);
 	}
 
 	IEnumerator Test() {

@@ -77,7 +77,7 @@ public class GameView : MonoBehaviour {
 	}
 
 	private void MakeCombo (GameObject prefab) {
-		GameObject instance = (GameObject) Instantiate(prefab);
+		GameObject instance = Instantiate(prefab);
 		// Passing false keeps the prefab's local layout under the container.
 		instance.transform.SetParent (ComboContainer.transform, false);
 	}
@@ -93,7 +93,7 @@ public class GameView : MonoBehaviour {
 		MovesBox.SetActive (WC.isMaxMovesGame);
 		TimeBox.SetActive (WC.isTimerGame);
 		if (WC.isClearShadedGame) {
-			GameObject instance = (GameObject) Instantiate(ItemIconLabelPrefab);
+			GameObject instance = Instantiate(ItemIconLabelPrefab);
 			instance.transform.SetParent(TargetBox.transform, false);
 			ShadedItem = instance.GetComponent<ItemIconLabel>();
 			ShadedItem.Icon.sprite = ShadedSprite;
@@ -102,16 +102,16 @@ public class GameView : MonoBehaviour {
 		// Star 3 sits at 0.9 of the bar, and the other markers use the same scale. For example,
 		// milestone3 3000 and milestone2 2000 give 2000 / (3000 / 0.9) = 0.6.
 		Star3Slider.value = 0.9f; // fraction of 3 stars (if we were to move the 3 star maker from 0 to 1)
-		Star2Slider.value = WC.scoreMilestone2 / ((float)WC.scoreMilestone3 / Star3Slider.value);
+		Star2Slider.value = WC.scoreMilestone2 / (WC.scoreMilestone3 / Star3Slider.value);
 		// With scoreToReach 1000 and the same milestone3, star 1 sits at 0.3. A milestone3 of 0
 		// gives infinity or NaN.
-		Star1Slider.value = WC.scoreToReach / ((float)WC.scoreMilestone3 / Star3Slider.value);
+		Star1Slider.value = WC.scoreToReach / (WC.scoreMilestone3 / Star3Slider.value);
 		if (WC.isGetTypesGame) {
 			// Entries exist only for types with numToGet above 0. UpdateStatus must loop over the
 			// same bounds and condition to find its dictionary keys.
 			for (int i = 0; i < GM.pieceTypes[0].skin.Length && i < GM.NumOfActiveType; i++) {
 				if (WC.numToGet[i] > 0) {
-					GameObject instance = (GameObject) Instantiate(ItemIconLabelPrefab);
+					GameObject instance = Instantiate(ItemIconLabelPrefab);
 					instance.transform.SetParent(TargetBox.transform, false);
 					ItemIconLabel it = instance.GetComponent<ItemIconLabel>();
 					// Add throws on a duplicate key, so this must run only once per view.
@@ -124,13 +124,13 @@ public class GameView : MonoBehaviour {
 		}
 		// The score target is listed only when reaching the score is required to win.
 		if (WC.isScoreGame && WC.scoreRequiredWin) {
-			GameObject instance = (GameObject) Instantiate(TargetScoreItemPrefab);
+			GameObject instance = Instantiate(TargetScoreItemPrefab);
 			instance.transform.SetParent(TargetBox.transform, false);
 			ItemTargetScore it = instance.GetComponent<ItemTargetScore>();
 			it.Label.text = WC.scoreToReach.ToString();
 		}
 		if (WC.isTreasureGame) {
-			GameObject instance = (GameObject) Instantiate(ItemIconLabelPrefab);
+			GameObject instance = Instantiate(ItemIconLabelPrefab);
 			instance.transform.SetParent(TargetBox.transform, false);
 			TreasureItem = instance.GetComponent<ItemIconLabel>();
 			TreasureItem.Icon.sprite = TreasureSprite;
@@ -211,7 +211,7 @@ public class GameView : MonoBehaviour {
 							Image tick = CollectNumberCandy[i].transform.parent.GetComponent<ItemIconLabel>().Tick;
 							tick.gameObject.SetActive(true);
 							IsCompeletedCollectionCandy[i] = true;
-							CollectNumberCandy[i].color = new Color32((byte)178, (byte)255, 0, 255);
+							CollectNumberCandy[i].color = new Color32(178, 255, 0, 255);
 							LeanTween.scale(tick.gameObject, new Vector3(1.5f, 1.5f, 1.5f), 0.5f).setEase (LeanTweenType.easeOutElastic).setLoopPingPong().setLoopCount(2);
 						}
 					}

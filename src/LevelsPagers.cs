@@ -23,7 +23,7 @@ public class LevelsPagers : MonoBehaviour {
 		PageCount = map.LevelCount / LevelsPerPage + (map.LevelCount % LevelsPerPage == 0 ? 0 : 1);
 
 		for (int i = 0; i < PageCount; i++) {
-			GameObject obj = (GameObject)Instantiate (PagePrefab);
+			GameObject obj = Instantiate (PagePrefab);
 			// The parent keeps the world position, so local position and scale are reset
 			// afterwards.
 			obj.transform.SetParent(transform);
@@ -41,7 +41,7 @@ public class LevelsPagers : MonoBehaviour {
 
 		Indicators = new Toggle[PageCount];
 		for (int i = 0; i < PageCount; i++) {
-			GameObject obj = (GameObject)Instantiate(IndicatorPrefab);
+			GameObject obj = Instantiate(IndicatorPrefab);
 			obj.transform.SetParent(IndicatorContainer.transform);
 			obj.transform.localScale = Vector3.one;
 			Toggle toggle = obj.GetComponent<Toggle>();
@@ -53,7 +53,7 @@ public class LevelsPagers : MonoBehaviour {
 		CurrentPage = (map.LastUnlockedLevelIndex / LevelsPerPage + (map.LastUnlockedLevelIndex % LevelsPerPage == 0 ? 0 : 1)) - 1;
 		UpdateIndicators ();
 		// A short 0.1s tween jumps straight to the starting page.
-		LeanTween.moveLocalX (gameObject, (float)CurrentPage * -1000, 0.1f);
+		LeanTween.moveLocalX (gameObject, CurrentPage * -1000, 0.1f);
 	}
 
 	public void NextPage () {
@@ -61,7 +61,7 @@ public class LevelsPagers : MonoBehaviour {
 		if (CurrentPage < PageCount - 1) {
 			CurrentPage++;
 			UpdateIndicators();
-			LeanTween.moveLocalX(gameObject, (float)CurrentPage * -1000, 0.5f);
+			LeanTween.moveLocalX(gameObject, CurrentPage * -1000, 0.5f);
 		}
 	}
 
@@ -69,7 +69,7 @@ public class LevelsPagers : MonoBehaviour {
 		if (CurrentPage > 0) {
 			CurrentPage--;
 			UpdateIndicators();
-			LeanTween.moveLocalX(gameObject, (float)CurrentPage * -1000, 0.5f);
+			LeanTween.moveLocalX(gameObject, CurrentPage * -1000, 0.5f);
 		}
 	}
 
