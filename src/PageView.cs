@@ -16,8 +16,7 @@ public class PageView : MonoBehaviour {
 		for (int level = FromLevel; level <= ToLevel; level++) {
 			GameObject levelGO = Instantiate (LevelItemPrefab);
 			LevelItem levelItem = levelGO.GetComponent<LevelItem> ();
-			Level l = new Level (MapIndex, level);
-			levelItem.Level = l;
+			levelItem.Level = new Level (MapIndex, level);
 			levelGO.transform.SetParent (this.transform);
 			// Items start at zero scale so the tween grows each one to full size over 0.5 s.
 			levelGO.transform.localScale = Vector3.zero;

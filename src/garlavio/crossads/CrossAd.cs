@@ -60,8 +60,7 @@ namespace garlavio.crossads
 			yield return www;
 			if (www.error == null) {
 				try {
-					var text = www.text;
-					loadedAdConfig = JsonUtility.FromJson<IconAdsConfig> (text);
+					loadedAdConfig = JsonUtility.FromJson<IconAdsConfig> (www.text);
 					OnLoadedConfig ();
 				} catch (Exception e) {
 					CLog.Warn (this, "Convert config error:" + e.Message);
