@@ -77,14 +77,14 @@ public class CompletePopup : MonoBehaviour {
 			GameOverPopup.ShowAdEndGame();
 		}
 		GameController.Instance.NextLevel ();
-		Application.LoadLevel ("LoadingScreen");
+		Application.LoadLevel (MyScenes.Loading);
 	}
 
 	public void OnClickedReplay () {
 		if (!openedInterstitial) {
 			GameOverPopup.ShowAdEndGame();
 		}
-		Application.LoadLevel ("LoadingScreen");
+		Application.LoadLevel (MyScenes.Loading);
 	}
 
 	public void OnClickedMenu () {
@@ -92,6 +92,6 @@ public class CompletePopup : MonoBehaviour {
 			GameOverPopup.ShowAdEndGame();
 		}
 		garlavio.ad.AdsMaster.HideBanner();
-		Application.LoadLevel ("Home");
+		Application.LoadLevel (MyScenes.Home);
 	}
 }

@@ -49,7 +49,7 @@ public class GameOverPopup : MonoBehaviour {
 		if (!openedInterstitial) {
 			ShowAdEndGame();
 		}
-		Application.LoadLevel ("LoadingScreen");
+		Application.LoadLevel (MyScenes.Loading);
 	}
 
 	public void OnClickedMenu () {
@@ -57,6 +57,6 @@ public class GameOverPopup : MonoBehaviour {
 			ShowAdEndGame();
 		}
 		garlavio.ad.AdsMaster.HideBanner();
-		Application.LoadLevel ("Home");
+		Application.LoadLevel (MyScenes.Home);
 	}
 }

@@ -39,6 +39,6 @@ public class LevelItem : MonoBehaviour {
 			return;
 		}
 		GameController.Instance.PickLevel (Level);
-		Application.LoadLevel ("LoadingScreen");
+		Application.LoadLevel (MyScenes.Loading);
 	}
 }

@@ -17,6 +17,6 @@ public class SplashScreen : MonoBehaviour
 	IEnumerator WaitForLoading () {
 		// Home loads after Delay seconds; nothing here waits for FB.Init to finish.
 		yield return new WaitForSeconds(Delay);
-		Application.LoadLevel("Home");
+		Application.LoadLevel(MyScenes.Home);
 	}
 }
